@@ -424,6 +424,7 @@ public class MainMenuScript : MonoBehaviour {
 	{
 		playSound();
 		isQuit=false;
+		quitAD = true;
 		isMainMenu = true;
 		Time.timeScale = 1;
 		AdsManager.Instance.hideLargeNativeAd();

@@ -33,6 +33,8 @@ public class RewardDemoScript : MonoBehaviour
 
 	void OnAdFinished()
 	{
+		// Cleared so the next crash's revive panel times out again if no ad is started.
+		adStarted = false;
 		adActive = false;
 		rewardedAdObj.SetActive (false);
 		menu.SetActive (true);

@@ -348,6 +348,10 @@ public class SimpleGUI : MonoBehaviour {
 			}
 			else
 			{
+				// Clearing level N opens level N + 1 in MainMenuScript: LevelaClear for 1 ... LevelHClear for 8.
+				if(levelNumbr >= 1 && levelNumbr <= 8)
+					PlayerPrefs.SetString("Level" + "abcdeFGH"[levelNumbr - 1] + "Clear", "True");
+				PlayerPrefs.Save();
 				LvlClearPanel.SetActive(true);
 				Invoke("loadNextLevel" , 0f);
 			}
@@ -446,6 +450,7 @@ public class SimpleGUI : MonoBehaviour {
 	{
 		pausePanel.SetActive(false);	
 		IsPause = false;
+		ispauseAD = true;
 		Time.timeScale = 1;
 		if(PlayerPrefs.GetString("SoundOn") == "True")
 		{
