@@ -47,6 +47,7 @@ public static class Host
 				Scene(ad, AdButtons);
 		}
 		Engine.quit = false;
+		Input.Clear();
 		Engine.Load(0);
 	}
 
@@ -63,7 +64,7 @@ public static class Host
 			case "axis": Input.SetAxis(arg.Substring(0, arg.LastIndexOf(' ')), Number(arg.Substring(arg.LastIndexOf(' ') + 1))); break;
 			case "tilt": Input.acceleration = new Vector3(Number(arg), 0, 0); break;
 			case "click": Click(arg); Engine.Frame(); Engine.Frame(); break;
-			default: if (arg != "" || words[0] != "") Console.WriteLine("unknown command: " + line); break;
+			default: if (line.Trim() != "") Console.WriteLine("unknown command: " + line); break;
 		}
 	}
 
@@ -258,7 +259,8 @@ public static class Host
 		{
 			Type t = f.FieldType;
 			Type[] needs = t == typeof(GameObject) ? new Type[0] : new[] { t };
-			if (f.GetValue(script) != null) continue;
+			if (f.GetValue(script) != null)
+				continue;
 			if (t == typeof(GameObject) || t == typeof(Text) || t == typeof(Image) || t == typeof(RectTransform))
 				f.SetValue(script, Pick(Ui(f.Name, needs), t));
 			else if (typeof(Component).IsAssignableFrom(t))

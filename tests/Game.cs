@@ -18,7 +18,6 @@ public static class Game
 		SimpleGUI.IsPause = SimpleGUI.isGameOver = SimpleGUI.isLevelclear = SimpleGUI.isStop = false;
 		turn.speed = 0;
 		Time.timeScale = AudioListener.volume = 1;
-		Input.Clear();
 		Input.joysticks = new string[0];
 		Application.isEditor = false;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;

@@ -35,7 +35,6 @@ namespace UnityEngine
 	{
 		public bool isPlaying;
 		public int oneShots;
-		public AudioClip lastOneShot;
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
@@ -44,7 +43,6 @@ namespace UnityEngine
 		{
 			if (!enabled) return;
 			oneShots++;
-			lastOneShot = clip;
 		}
 	}
 

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public struct Vector2
 	{
-		public float x, y;
 	}
 
 	public struct Vector3

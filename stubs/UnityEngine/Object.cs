@@ -143,11 +143,6 @@ namespace UnityEngine
 			return gameObject.GetComponent<T>();
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			return gameObject.GetComponentInChildren<T>();
-		}
-
 		internal virtual Component Copy()
 		{
 			return (Component)MemberwiseClone();
@@ -280,7 +275,6 @@ namespace UnityEngine
 		public Vector3 localEulerAngles
 		{
 			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
 		}
 
 		public void Translate(Vector3 translation)
