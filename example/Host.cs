@@ -21,6 +21,7 @@ public static class Host
 			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "VRBikeRacing", "prefs.txt");
 		Application.isEditor = args.Contains("--editor");
 		if (args.Contains("--offline")) Application.internetReachability = NetworkReachability.NotReachable;
+		if (args.Contains("--joystick")) Input.joysticks = new[] { "gamepad" };
 		Start();
 		Console.WriteLine(Show());
 		for (string line; !Engine.quit && (line = Console.ReadLine()) != null; )
