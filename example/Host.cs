@@ -258,10 +258,9 @@ public static class Host
 	{
 		foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
+			if (f.GetValue(script) != null) continue;
 			Type t = f.FieldType;
 			Type[] needs = t == typeof(GameObject) ? new Type[0] : new[] { t };
-			if (f.GetValue(script) != null)
-				continue;
 			if (t == typeof(GameObject) || t == typeof(Text) || t == typeof(Image) || t == typeof(RectTransform))
 				f.SetValue(script, Pick(Ui(f.Name, needs), t));
 			else if (typeof(Component).IsAssignableFrom(t))
