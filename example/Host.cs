@@ -69,11 +69,15 @@ public static class Host
 		}
 	}
 
-	// What the screen shows: the scene, then each active element of its canvas, with its text or fill.
+	// What the screen shows: the scene, then each active element of its canvas, with its text or fill,
+	// then each active text in the world.
 	public static string Show()
 	{
 		var shown = new List<string>();
 		Collect(canvas.transform, shown);
+		foreach (GameObject o in Engine.Objects)
+			if (o.activeInHierarchy && o.GetComponent<TextMesh>() != null)
+				shown.Add(o.name + "=" + o.GetComponent<TextMesh>().text);
 		return "[" + Application.loadedLevelName + "] " + string.Join(" ", shown);
 	}
 
@@ -127,7 +131,6 @@ public static class Host
 	static void Menu()
 	{
 		World("game_audio", typeof(AudioSource));
-		World("TimeFinishLine");
 		Ui("settingPanel", typeof(Animation));
 		Ui("loading_Panel", typeof(Animation));
 		Under("MenuPanel", "title", "PlayBtnObj");
@@ -147,9 +150,6 @@ public static class Host
 		moveForwward bike = rider.AddComponent<moveForwward>();
 		bike.player = rider.transform;
 		Wire(bike);
-		bikeselectionTrack track = rider.AddComponent<bikeselectionTrack>();
-		track.Track = new[] { World("Track0"), World("Track1") };
-		Wire(track);
 		World("prop").AddComponent<RotationHelper>();
 	}
 
@@ -167,7 +167,7 @@ public static class Host
 			GameObject road = Child(World(piece), game, new Vector3(x, 0, piece == "firstTrack" ? 0 : step / 2));
 			Trigger(Child(new GameObject("Reset"), road, new Vector3(0, 0, step / 2)), new Vector3(20, 20, 1));
 		}
-		Trigger(Child(World("TimeFinishLine"), Child(World("finish"), game, finishAt), Vector3.zero), new Vector3(40, 40, 1));
+		Trigger(Child(World("TimeFinishLine"), Child(World("finish"), game, finishAt), new Vector3(0, 0, 1000)), new Vector3(40, 40, 1));
 		Engine.Prefab(World("scorePop", typeof(TextMesh)));
 		Ui("watchVideoPanel").AddComponent<revivePanelScript>();
 		foreach (string name in new[] { "player_1", "player_2" })
@@ -182,9 +182,10 @@ public static class Host
 			road.player = rider.transform;
 			Wire(road, "glassEffect", "watchVideoPanel");
 		}
-		foreach (Vector3 at in new[] { new Vector3(x - 1.3f, 0, 100), new Vector3(x + 1.3f, 0, 200) })
+		// Traffic along the whole track, to the furthest finish: a car each 100, in the two side lanes by turns.
+		for (int z = 100; z <= 5000; z += 100)
 		{
-			GameObject car = Child(new GameObject("car") { tag = "car" }, game, at);
+			GameObject car = Child(new GameObject("car") { tag = "car" }, game, new Vector3(z % 200 == 0 ? x + 1.3f : x - 1.3f, 0, z));
 			car.AddComponent<BoxCollider>().size = new Vector3(1, 1, 2);
 			car.AddComponent<AudioSource>();
 			car.AddComponent<oppoTraffic>();
