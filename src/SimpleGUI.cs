@@ -267,7 +267,8 @@ public class SimpleGUI : MonoBehaviour {
 				{
 					ispauseAD = true;
 					pausePanel.SetActive(false);
-					AudioListener.volume = 1;
+					if(PlayerPrefs.GetString("SoundOn") == "True")
+						AudioListener.volume = 1;
 					Time.timeScale = 1;
 
 					AdsManager.Instance.hideBanner();
@@ -288,18 +289,24 @@ public class SimpleGUI : MonoBehaviour {
 			
 			IdleStatePanel.SetActive(false);
 			gmOvrpanel.SetActive(true);
-			if(levelNumbr == 1)
+			if(levelNumbr == 1 || levelNumbr == 7)
 			{
 				speed_level1.SetActive(false);			
 			}
-			else if(levelNumbr == 2)
+			else if(levelNumbr == 2 || levelNumbr == 8)
 			{
 				speed_level2.SetActive(false);
 			}
-			else if(levelNumbr == 3)
+			else if(levelNumbr == 3 || levelNumbr == 9)
 			{
 				speed_level3.SetActive(false);	
 			}
+			else if(levelNumbr == 4)
+				speed_level4.SetActive(false);
+			else if(levelNumbr == 5)
+				speed_level5.SetActive(false);
+			else if(levelNumbr == 6)
+				speed_level6.SetActive(false);
 			
 			timerObj.SetActive(true);
 			timerObj2.SetActive(true);
@@ -323,18 +330,24 @@ public class SimpleGUI : MonoBehaviour {
 			IsPause = false;
 			AudioListener.volume = 0;
 			IdleStatePanel.SetActive(false);
-			if(levelNumbr == 1)
+			if(levelNumbr == 1 || levelNumbr == 7)
 			{
 				speed_level1.SetActive(false);			
 			}
-			else if(levelNumbr == 2)
+			else if(levelNumbr == 2 || levelNumbr == 8)
 			{
 				speed_level2.SetActive(false);
 			}
-			else if(levelNumbr == 3)
+			else if(levelNumbr == 3 || levelNumbr == 9)
 			{
 				speed_level3.SetActive(false);
 			}
+			else if(levelNumbr == 4)
+				speed_level4.SetActive(false);
+			else if(levelNumbr == 5)
+				speed_level5.SetActive(false);
+			else if(levelNumbr == 6)
+				speed_level6.SetActive(false);
 			
 			// Finishing in demo mode switches the saved mode to tilt and level 1 instead of moving
 			// on.

@@ -33,13 +33,13 @@ public class oppoTraffic : MonoBehaviour {
 			}
 			else if(modeNumbr == 3)
 			{
-				if(turn.speed > 0)
+				if(turn.speed > 0 && turn.speed <= 10)
 					itself.position += new Vector3(0,0,-10) * Time.deltaTime;
-				else if(turn.speed > 10)
+				else if(turn.speed > 10 && turn.speed <= 15)
 					itself.position += new Vector3(0,0,-7) * Time.deltaTime;
-				else if(turn.speed > 15)
+				else if(turn.speed > 15 && turn.speed <= 20)
 					itself.position += new Vector3(0,0,-10) * Time.deltaTime;
-				else if(turn.speed > 20)
+				else if(turn.speed > 20 && turn.speed <= 25)
 					itself.position += new Vector3(0,0,-15) * Time.deltaTime;
 				else if(turn.speed > 25)
 					itself.position += new Vector3(0,0,-20) * Time.deltaTime;

@@ -121,6 +121,8 @@ public class MenuTests
 		Do("wait 0.1");
 		Assert.Equal(0, AudioListener.volume);
 		Assert.False(Find("game_music").GetComponent<AudioSource>().isPlaying);
+		Do("press Escape", "press Escape");
+		Assert.Equal(0, AudioListener.volume);
 	}
 
 	[Fact]

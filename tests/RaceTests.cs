@@ -131,6 +131,10 @@ public class RaceTests
 		Assert.InRange(Find("car").transform.position.z, 99.4f, 99.5f);
 		Do("hold joystick button 2", "wait 1");
 		Assert.InRange(Find("car").transform.position.z, 89.4f, 89.5f);
+		Do("wait 4");
+		float z = Find("car").transform.position.z;
+		Do("wait 0.2");
+		Assert.Equal(3f, z - Find("car").transform.position.z, 1);
 		Race(1, 1);
 		Do("wait 1");
 		Assert.Equal(100f, Find("car").transform.position.z);
