@@ -5,7 +5,7 @@ using static Game;
 public class MenuTests
 {
 	[Fact]
-	public void J1_SplashSetsLevelOneAndLoadsTheMainMenuOnTheModeScreenAfterThreeSeconds()
+	public void SplashSetsLevelOneAndLoadsTheMainMenuOnTheModeScreenAfterThreeSeconds()
 	{
 		Start();
 		Do("wait 2.9");
@@ -17,7 +17,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_TitlePlaySettingsAndPlayLoadTheNextSceneWithAnAd()
+	public void TitlePlaySettingsAndPlayLoadTheNextSceneWithAnAd()
 	{
 		Start();
 		Do("wait 3.1");
@@ -35,7 +35,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_EscapeOpensAndClosesTheQuitPanelWithItsAdsOncePerOpening()
+	public void EscapeOpensAndClosesTheQuitPanelWithItsAdsOncePerOpening()
 	{
 		Start();
 		Do("wait 3.6", "press Escape");
@@ -54,7 +54,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_EscapeAndBackStepBackFromLevelSelectToTheModeScreenToTheMainMenu()
+	public void EscapeAndBackStepBackFromLevelSelectToTheModeScreenToTheMainMenu()
 	{
 		LevelSelect();
 		Assert.True(Shown("levelScreenpanel"));
@@ -70,7 +70,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_SoundAndMusicSettingsPersistAcrossARestart()
+	public void SoundAndMusicSettingsPersistAcrossARestart()
 	{
 		string prefs = System.IO.Path.GetTempFileName();
 		Start(prefs);
@@ -96,7 +96,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_FirstLaunchWritesTheDefaultsAndAnyOtherValueCountsAsOn()
+	public void FirstLaunchWritesTheDefaultsAndAnyOtherValueCountsAsOn()
 	{
 		Start();
 		Do("wait 3.1");
@@ -110,7 +110,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_InARaceSoundSetsTheListenerVolumeAndMusicStartsOrStopsTheMusic()
+	public void InARaceSoundSetsTheListenerVolumeAndMusicStartsOrStopsTheMusic()
 	{
 		Race(2, 1);
 		Assert.Equal(1, AudioListener.volume);
@@ -126,7 +126,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_EachModeButtonSavesItsModeAndTicksOneBoxAndNextShowsOnlyAfterAChoice()
+	public void EachModeButtonSavesItsModeAndTicksOneBoxAndNextShowsOnlyAfterAChoice()
 	{
 		Start();
 		Do("wait 3.6", "click playfunc");
@@ -147,7 +147,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_LevelOneLoadsGamePlayAsynchronouslyAfterTheLoadingAnimation()
+	public void LevelOneLoadsGamePlayAsynchronouslyAfterTheLoadingAnimation()
 	{
 		LevelSelect();
 		Assert.True(AdsManager.Instance.bannerShown);
@@ -169,7 +169,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_ClearingLevelNOpensLevelNPlusOneAndItsSceneOnTheNextVisit()
+	public void ClearingLevelNOpensLevelNPlusOneAndItsSceneOnTheNextVisit()
 	{
 		string[] scenes = { "", "GamePlay", "GamePlay", "GamePlay", "snowLevel", "snowLevel", "snowLevel", "Forest", "Forest", "Forest" };
 		for (int level = 1; level <= 8; level++)

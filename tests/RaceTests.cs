@@ -7,7 +7,7 @@ using static Game;
 public class RaceTests
 {
 	[Fact]
-	public void J6_TiltRidesToTheLevelsTargetSpeedAndSteersWithinTheLane()
+	public void TiltRidesToTheLevelsTargetSpeedAndSteersWithinTheLane()
 	{
 		Race(2, 1);
 		Do("wait 5");
@@ -25,7 +25,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J6_GamepadRidesWhileItsButtonIsHeldAndSteersInvertedOutsideTheDeadZone()
+	public void GamepadRidesWhileItsButtonIsHeldAndSteersInvertedOutsideTheDeadZone()
 	{
 		Race(3, 1);
 		Do("wait 1");
@@ -47,7 +47,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J6_DemoRidesOnHoMoveAndTurnStartsTheMusic()
+	public void DemoRidesOnHoMoveAndTurnStartsTheMusic()
 	{
 		Race(1, 1);
 		Do("wait 1");
@@ -58,7 +58,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J6_J8_NothingMovesWhilePausedStoppedOrOver()
+	public void NothingMovesWhilePausedStoppedOrOver()
 	{
 		foreach (string stop in new[] { "pause", "stop", "over" })
 		{
@@ -75,7 +75,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J7_TheFinishLineSitsWhereModeAndLevelPutIt()
+	public void TheFinishLineSitsWhereModeAndLevelPutIt()
 	{
 		int[] ahead = { 0, 1000, 1500, 2000, 2500, 2750, 3000, 3500, 4000, 5000 };
 		for (int level = 1; level <= 9; level++)
@@ -88,7 +88,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J7_J8_AFullTiltRideLeapfrogsTheTrackPassesACarAndClearsTheLevel()
+	public void AFullTiltRideLeapfrogsTheTrackPassesACarAndClearsTheLevel()
 	{
 		LevelSelect();
 		Do("click level_1", "wait 1.2");
@@ -110,7 +110,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J7_WithoutItsTriggersTheDistanceCheckStillMovesOnePieceASecond()
+	public void WithoutItsTriggersTheDistanceCheckStillMovesOnePieceASecond()
 	{
 		Race(2, 1, Forest);
 		Find("firstTrack").transform.GetChild(0).GetComponent<BoxCollider>().enabled = false;
@@ -121,7 +121,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J8_TrafficMovesByModeAndSpeedAndStandsStillInDemo()
+	public void TrafficMovesByModeAndSpeedAndStandsStillInDemo()
 	{
 		Race(2, 1);
 		Do("wait 1");
@@ -141,7 +141,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J8_TheMenuBikeChainsItsStuntsPlaysItsPassBySoundAndReturnsOnReset()
+	public void TheMenuBikeChainsItsStuntsPlaysItsPassBySoundAndReturnsOnReset()
 	{
 		Start();
 		Do("wait 3.05");
@@ -161,7 +161,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J9_SetupFollowsModeLevelJoystickAndInternet()
+	public void SetupFollowsModeLevelJoystickAndInternet()
 	{
 		Race(2, 5, SnowLevel);
 		Assert.True(Shown("player_2") && !Shown("player_1") && Shown("speed_level5") && !Shown("speed_level1"));
@@ -179,7 +179,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J9_HandleSpeedScalesTheReadoutAndTheIntroPanelsGoAfterFiveSeconds()
+	public void HandleSpeedScalesTheReadoutAndTheIntroPanelsGoAfterFiveSeconds()
 	{
 		Race(3, 1);
 		Do("hold joystick button 2", "wait 1");
@@ -192,7 +192,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J9_EscapePausesWithItsAdsOncePerPauseAndTheButtonsResumeRestartOrLeave()
+	public void EscapePausesWithItsAdsOncePerPauseAndTheButtonsResumeRestartOrLeave()
 	{
 		Race(2, 1);
 		Do("press Escape");
@@ -217,7 +217,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J9_GameOverCountsDownAndLoadsAdSceneAfterThreeSeconds()
+	public void GameOverCountsDownAndLoadsAdSceneAfterThreeSeconds()
 	{
 		Race(2, 1);
 		SimpleGUI.isGameOver = true;
@@ -231,7 +231,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J9_ClearingTheDemoShowsTheDemoPanelAndSwitchesToTiltLevelOne()
+	public void ClearingTheDemoShowsTheDemoPanelAndSwitchesToTiltLevelOne()
 	{
 		Race(1, 3);
 		Do("wait 48");
@@ -245,7 +245,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void J11_CamerasFollowTheirRidersAndThePropSpins()
+	public void CamerasFollowTheirRidersAndThePropSpins()
 	{
 		Race(2, 1);
 		Do("wait 3");

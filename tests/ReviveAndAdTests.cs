@@ -13,7 +13,7 @@ public class ReviveAndAdTests
 	}
 
 	[Fact]
-	public void J10_ADemoCrashStopsHoMoveShowsTheGlassAndEndsTheGame()
+	public void ADemoCrashStopsHoMoveShowsTheGlassAndEndsTheGame()
 	{
 		Race(1, 1);
 		Transform bike = Find("player_1").transform;
@@ -29,7 +29,7 @@ public class ReviveAndAdTests
 	}
 
 	[Fact]
-	public void J10_TheRewardAdRevivesTheRiderTenAheadOfTheCrash()
+	public void TheRewardAdRevivesTheRiderTenAheadOfTheCrash()
 	{
 		Race(2, 1);
 		Do("wait 2");
@@ -50,7 +50,7 @@ public class ReviveAndAdTests
 	}
 
 	[Fact]
-	public void J10_TheSecondOfferEndsTheGameWhenNoAdStartsWithin22Seconds()
+	public void TheSecondOfferEndsTheGameWhenNoAdStartsWithin22Seconds()
 	{
 		Race(2, 1);
 		Do("wait 2");
@@ -65,7 +65,7 @@ public class ReviveAndAdTests
 	}
 
 	[Fact]
-	public void J10_TheThirdCrashShowsTheGlassAndEndsTheGame()
+	public void TheThirdCrashShowsTheGlassAndEndsTheGame()
 	{
 		Race(2, 1);
 		Do("wait 2");
@@ -85,7 +85,7 @@ public class ReviveAndAdTests
 	}
 
 	[Fact]
-	public void J10_AFailedOrSkippedAdOrBackEndsTheGameInAdScene()
+	public void AFailedOrSkippedAdOrBackEndsTheGameInAdScene()
 	{
 		foreach (string way in new[] { "offline", "skip", "back" })
 		{
@@ -102,7 +102,7 @@ public class ReviveAndAdTests
 	}
 
 	[Fact]
-	public void J12_AdSceneShowsTheImmersiveAdWithTimeRunning()
+	public void AdSceneShowsTheImmersiveAdWithTimeRunning()
 	{
 		Start();
 		Time.timeScale = 0;
@@ -113,7 +113,7 @@ public class ReviveAndAdTests
 	}
 
 	[Fact]
-	public void J12_ExperianceAdsCallsTheVast3DAdTwoSecondsAfterItsStart()
+	public void ExperianceAdsCallsTheVast3DAdTwoSecondsAfterItsStart()
 	{
 		Race(2, 1);
 		CallAdManager ads = Find("myObj").GetComponent<CallAdManager>();
@@ -124,7 +124,7 @@ public class ReviveAndAdTests
 	}
 
 	[Fact]
-	public void J12_ClickManagrsButtonsLoadTheAdScenesByName()
+	public void ClickManagrsButtonsLoadTheAdScenesByName()
 	{
 		Start();
 		Engine.Load(AdScene);
