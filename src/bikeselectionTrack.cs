@@ -14,25 +14,25 @@ public class bikeselectionTrack : MonoBehaviour
     public float distance;
 
     float endPoint;
-    float other;
-    bool instantiate;
+    float segmentLength;
+    bool canMoveTrack;
     bool triggered;
     bool trackBool = true;
     int level;
 
     void Start()
     {
-        instantiate = true;
+        canMoveTrack = true;
         triggered = false;
 
-        endPoint += other;
+        endPoint += segmentLength;
 
         if (Application.loadedLevelName.Equals("GamePlay"))
         {
             // GamePlay segments are 158 long, and the marker sits 90 before the newest segment's
             // start. For example, endPoint 158 puts the marker at z 68; the next step gives
             // endPoint 316 and the marker at z 226.
-            endPoint = other = 158f;
+            endPoint = segmentLength = 158f;
             position = new Vector3(0, 0.0f, 0.0f);
 
             TimeFinishLine.transform.position = new Vector3(3.6f, -8.36f, (endPoint - 90));
@@ -43,7 +43,7 @@ public class bikeselectionTrack : MonoBehaviour
         {
             level_ID = 2;
             endPoint = 150f;
-            other = 150f;
+            segmentLength = 150f;
             position = new Vector3(2.0f, 16.2f, 0.0f);
             TimeFinishLine.transform.position = new Vector3(3.6f, -8.36f, endPoint - 20);
         }
@@ -53,7 +53,7 @@ public class bikeselectionTrack : MonoBehaviour
             // Forest starts its first piece at 178.2 but then steps by 146.3, so the next piece
             // goes to z 324.5.
             endPoint = 178.2f;
-            other = 146.3f;
+            segmentLength = 146.3f;
             position = new Vector3(11.8f, -14.2f, 0.0f);
             TimeFinishLine.transform.position = new Vector3(7f, -8.36f, endPoint - 10);
         }
@@ -72,13 +72,13 @@ public class bikeselectionTrack : MonoBehaviour
         // repeating every frame until setting() runs.
         if (TimeFinishLine.transform.position.z - transform.position.z <= -1.5 && !triggered)
         {
-            instantiate = true;
+            canMoveTrack = true;
             triggered = true;
 
 
-            if (instantiate)
+            if (canMoveTrack)
             {
-                endPoint += other;
+                endPoint += segmentLength;
 
                 if (trackBool)
                 {
@@ -104,7 +104,7 @@ public class bikeselectionTrack : MonoBehaviour
                     TimeFinishLine.transform.position = new Vector3(7f, -8.36f, endPoint - 10);
                 }
 
-                instantiate = false;
+                canMoveTrack = false;
                 // For 4 seconds both this check and OnTriggerExit are disarmed, so one crossing
                 // moves only one piece.
                 Invoke("setting", 4);
@@ -118,13 +118,13 @@ public class bikeselectionTrack : MonoBehaviour
     {
         if (col.name.Contains("resetTrack"))
         {
-            // This is set before the instantiate check, so the distance check in Update also stays
+            // This is set before the canMoveTrack check, so the distance check in Update also stays
             // quiet for this crossing.
             triggered = true;
 
-            if (instantiate)
+            if (canMoveTrack)
             {
-                endPoint += other;
+                endPoint += segmentLength;
 
                 if (trackBool)
                 {
@@ -149,7 +149,7 @@ public class bikeselectionTrack : MonoBehaviour
                 {
                     TimeFinishLine.transform.position = new Vector3(7f, -8.36f, endPoint - 10);
                 }
-                instantiate = false;
+                canMoveTrack = false;
                 Invoke("setting", 4);
             }
         }
@@ -160,7 +160,7 @@ public class bikeselectionTrack : MonoBehaviour
     /// </summary>
     void setting()
     {
-        instantiate = true;
+        canMoveTrack = true;
         triggered = false;
     }
 }

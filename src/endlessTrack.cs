@@ -14,8 +14,8 @@ public class endlessTrack : MonoBehaviour
     public Transform player;
 
     public GameObject TimeFinishLine;
-    bool isRest;
-    bool Instantiate;
+    bool isReset;
+    bool canMoveTrack;
 
     AudioSource audio;
     public AudioClip collisionSound;
@@ -40,11 +40,11 @@ public class endlessTrack : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        counter = 0;
+        crashCount = 0;
         audio = GetComponent<AudioSource>();
-        Instantiate = true;
+        canMoveTrack = true;
         trackBool = true;
-        isRest = false;
+        isReset = false;
         doOnce = justOnce = true;
 
         // Both keys read 0 from PlayerPrefs when unset. resetPoint is only assigned for control
@@ -120,7 +120,7 @@ public class endlessTrack : MonoBehaviour
 
     int level_ID;
     Vector3 current_Pos;
-    int counter;
+    int crashCount;
     // Update is called once per frame
     void Update()
     {
@@ -132,10 +132,10 @@ public class endlessTrack : MonoBehaviour
         distance2.text = "" + triggerDistance.ToString();
 
         // Once the player is 0.2 past the current reset point, the piece behind is moved forward.
-        // isRest skips this while the trigger path has just done the same move.
-        if ((player.transform.position.z - resetPoint.transform.position.z) >= 0.2 && !isRest)
+        // isReset skips this while the trigger path has just done the same move.
+        if ((player.transform.position.z - resetPoint.transform.position.z) >= 0.2 && !isReset)
         {
-            if (Instantiate)
+            if (canMoveTrack)
             {
                 if (trackBool)
                 {
@@ -171,9 +171,9 @@ public class endlessTrack : MonoBehaviour
                 }
 
                 trackBool = !trackBool;
-                Instantiate = false;
+                canMoveTrack = false;
             }
-            // Instantiate stays false until resetBool runs 1 second later, so only one piece moves
+            // canMoveTrack stays false until resetBool runs 1 second later, so only one piece moves
             // per crossing.
             Invoke("resetBool", 1);
         }
@@ -211,9 +211,9 @@ public class endlessTrack : MonoBehaviour
             else if (modeNumber == 2 || modeNumber == 3)
             {
                 // Counts crashes. The first two offer the video, and the third ends the run.
-                counter++;
+                crashCount++;
 
-                if (counter < 3)
+                if (crashCount < 3)
                 {
                     if (PlayerPrefs.GetString("MusicOn") == "True")
                         audio.PlayOneShot(collisionSound);
@@ -222,7 +222,7 @@ public class endlessTrack : MonoBehaviour
                     SimpleGUI.isStop = true;
                     Invoke("callReward", 1);
                 }
-                else if (counter == 3)
+                else if (crashCount == 3)
                 {
                     SimpleGUI.isStop = true;
                     glassEffect.SetActive(true);
@@ -248,14 +248,14 @@ public class endlessTrack : MonoBehaviour
     void OnTriggerEnter(Collider col)
     {
 
-        // Same move as the distance check in Update. isRest stops Update repeating it before
+        // Same move as the distance check in Update. isReset stops Update repeating it before
         // resetBool runs.
         if (col.gameObject.name == "Reset")
         {
 
-            isRest = true;
+            isReset = true;
 
-            if (Instantiate)
+            if (canMoveTrack)
             {
                 if (trackBool)
                 {
@@ -284,7 +284,7 @@ public class endlessTrack : MonoBehaviour
                 }
 
                 trackBool = !trackBool;
-                Instantiate = false;
+                canMoveTrack = false;
             }
             Invoke("resetBool", 1);
         }
@@ -306,7 +306,7 @@ public class endlessTrack : MonoBehaviour
     /// </summary>
     void resetBool()
     {
-        Instantiate = true;
-        isRest = false;
+        canMoveTrack = true;
+        isReset = false;
     }
 }

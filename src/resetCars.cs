@@ -18,8 +18,8 @@ public class resetCars : MonoBehaviour {
 	bool trackBool, carBool;
 	public Transform firstTrack;
 	public Transform secondTrack;
-	bool isRest;
-	bool Instantiate;
+	bool isReset;
+	bool canMoveTrack;
 	AudioSource audio;
 	public AudioClip collisionSound;
 	public GameObject glassEffect;
@@ -30,9 +30,9 @@ public class resetCars : MonoBehaviour {
 	void Start () {
 		
 		audio = GetComponent<AudioSource>();
-		Instantiate = true;
+		canMoveTrack = true;
 		trackBool = true;
-		isRest = false;
+		isReset = false;
 		doOnce = justOnce = true;
 		levelNumbr = PlayerPrefs.GetInt ("EnvNumber");
 		modeNumber = PlayerPrefs.GetInt ("control");
@@ -95,9 +95,9 @@ public class resetCars : MonoBehaviour {
 		// Once the player is 0.2 units past the reset point, trackBool picks the piece to move. It
 		// moves 125 units for levels 1 and 2, or 165 otherwise. The reset point then becomes the
 		// first child of the other piece, so the two pieces take turns.
-		if (player.transform.position.z - resetPoint.transform.position.z >= 0.2 && !isRest)
+		if (player.transform.position.z - resetPoint.transform.position.z >= 0.2 && !isReset)
 		{
-			if (Instantiate) 
+			if (canMoveTrack) 
 			{
 				if (trackBool) 
 				{
@@ -116,9 +116,9 @@ public class resetCars : MonoBehaviour {
 					resetPoint = firstTrack.GetChild (0);
 				}
 				trackBool = !trackBool;
-				// Instantiate stays false until resetBool runs a second later, so at most one
+				// canMoveTrack stays false until resetBool runs a second later, so at most one
 				// piece moves per second even though this block runs every frame.
-				Instantiate = false;
+				canMoveTrack = false;
 			}
 			Invoke ("resetBool", 1);
 		}
@@ -131,13 +131,13 @@ public class resetCars : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The same track move, started by the ResetTrack trigger. isRest holds off the distance check
+	/// The same track move, started by the ResetTrack trigger. isReset holds off the distance check
 	/// in Update until resetBool clears it.
 	/// </summary>
 	void OnTriggerEnter (Collider col) {
 		if (col.gameObject.name == "ResetTrack") {
-			isRest = true;
-			if (Instantiate) {
+			isReset = true;
+			if (canMoveTrack) {
 				if (trackBool) {
 					if (level_ID == 1 || level_ID == 2)
 						firstTrack.position = new Vector3 (firstTrack.position.x, firstTrack.position.y, firstTrack.position.z + 125);
@@ -152,7 +152,7 @@ public class resetCars : MonoBehaviour {
 					resetPoint = firstTrack.GetChild (0);
 				}
 				trackBool = !trackBool;
-				Instantiate = false;
+				canMoveTrack = false;
 			}
 			Invoke ("resetBool", 1);
 		} 
@@ -171,7 +171,7 @@ public class resetCars : MonoBehaviour {
 	/// </summary>
 	void resetBool()
 	{
-		Instantiate = true;
-		isRest = false;
+		canMoveTrack = true;
+		isReset = false;
 	}
 }
