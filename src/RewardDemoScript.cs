@@ -90,7 +90,7 @@ public class RewardDemoScript : MonoBehaviour
 			// isReward is set on the prefab before Instantiate, so the clone carries the same
 			// value.
 			rewardAdPrefab.GetComponent<CubeSettings> ().isReward = true;
-			cloneAd = Instantiate (rewardAdPrefab, new Vector3 (0f, 0.6f, 1.627f), Quaternion.identity) as GameObject;
+			cloneAd = Instantiate (rewardAdPrefab, new Vector3 (0f, 0.6f, 1.627f), Quaternion.identity);
 			menu.SetActive (false);
 			cloneAd.GetComponentInChildren<AdvrEventSystem> ().OnAdFailed += OnAdFailedToLoad;
 			cloneAd.GetComponentInChildren<AdvrEventSystem> ().OnRewardFinished += OnAdFinished;

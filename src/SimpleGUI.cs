@@ -280,8 +280,8 @@ public class SimpleGUI : MonoBehaviour {
 		}
 		
 		mySpeed=Mathf.Round(mySpeed);
-        speedTxt.text = "" + mySpeed.ToString();
-        speedTxt2.text = "" + mySpeed.ToString();
+        speedTxt.text = mySpeed.ToString();
+        speedTxt2.text = mySpeed.ToString();
 		if(isGameOver == true)
 		{
 			AudioListener.volume = 0;
@@ -316,8 +316,8 @@ public class SimpleGUI : MonoBehaviour {
 			{
 			timer -= Time.deltaTime;
 			}
-			timerText1.text = "" +timer.ToString();
-			timerText2.text = "" +timer.ToString();
+			timerText1.text = timer.ToString();
+			timerText2.text = timer.ToString();
 		
 			// Update calls this every frame while the game is over, queueing a new Invoke each
 			// time; the first one to fire loads AdScene after 3 s.

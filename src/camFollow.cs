@@ -62,9 +62,6 @@ public class camFollow : MonoBehaviour
             float rotationY = Mathf.SmoothDampAngle(transform.eulerAngles.y, target.localEulerAngles.z + backAngle,
                                                     ref yVelocity, smooth);
 
-            Vector3 wantedPosition = target.position;
-            wantedPosition += Quaternion.Euler(0, 50, rotationY) * new Vector3(0, 0, 5);
-
             transform.eulerAngles = new Vector3(0, rotationY, 0);
             Vector3 targetDirection = transform.rotation * -Vector3.forward;
             // Pulls the camera in when something on lineOfSightMask lies between it and the

@@ -128,12 +128,12 @@ public class endlessTrack : MonoBehaviour
         // Mathf.Round sends halves to the even number, so 12.5 shows as 12 and 13.5 as 14.
         triggerDistance = Mathf.Round(triggerDistance);
 
-        distance.text = "" + triggerDistance.ToString();
-        distance2.text = "" + triggerDistance.ToString();
+        distance.text = triggerDistance.ToString();
+        distance2.text = triggerDistance.ToString();
 
         // Once the player is 0.2 past the current reset point, the piece behind is moved forward.
         // isReset skips this while the trigger path has just done the same move.
-        if ((player.transform.position.z - resetPoint.transform.position.z) >= 0.2 && !isReset)
+        if ((player.position.z - resetPoint.position.z) >= 0.2 && !isReset)
         {
             if (canMoveTrack)
             {
@@ -185,7 +185,7 @@ public class endlessTrack : MonoBehaviour
             SimpleGUI.isStop = false;
             SimpleGUI.playMusic = true;
             doOnce = true;
-            player.transform.position = current_Pos + new Vector3(0, 0, 10);
+            player.position = current_Pos + new Vector3(0, 0, 10);
             PlayerPrefs.SetString("GiveReward", "false");
             PlayerPrefs.Save();
         }
@@ -218,7 +218,7 @@ public class endlessTrack : MonoBehaviour
                     if (PlayerPrefs.GetString("MusicOn") == "True")
                         audio.PlayOneShot(collisionSound);
                     // Remembered so the reward respawn can place the player just past this spot.
-                    current_Pos = player.transform.position;
+                    current_Pos = player.position;
                     SimpleGUI.isStop = true;
                     Invoke("callReward", 1);
                 }

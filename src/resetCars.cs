@@ -89,13 +89,13 @@ public class resetCars : MonoBehaviour {
 		// The rounded z goes on both labels. For example, z 123.6 shows as 124.
 		triggerDistance = player.position.z;
 		triggerDistance = Mathf.Round (triggerDistance);
-		distance.text = "" + triggerDistance.ToString ();
-		distance2.text = "" + triggerDistance.ToString ();
+		distance.text = triggerDistance.ToString ();
+		distance2.text = triggerDistance.ToString ();
 
 		// Once the player is 0.2 units past the reset point, trackBool picks the piece to move. It
 		// moves 125 units for levels 1 and 2, or 165 otherwise. The reset point then becomes the
 		// first child of the other piece, so the two pieces take turns.
-		if (player.transform.position.z - resetPoint.transform.position.z >= 0.2 && !isReset)
+		if (player.position.z - resetPoint.position.z >= 0.2 && !isReset)
 		{
 			if (canMoveTrack) 
 			{

@@ -43,8 +43,8 @@ public class scorePopup : MonoBehaviour {
 			{
 				score += 50;
 
-				scorePop.GetComponent<TextMesh>().text = "+50";
-				Instantiate (scorePop, player.transform.position + new Vector3(0,0,10), Quaternion.identity);
+				scorePop.text = "+50";
+				Instantiate (scorePop, player.position + new Vector3(0,0,10), Quaternion.identity);
 				audioCar.PlayOneShot (passBySound);
 				Invoke ("reset", 3f);
 				scoreOnce = false;
