@@ -138,7 +138,6 @@ public class MainMenuScript : MonoBehaviour {
 		SimpleGUI.isLevelclear = SimpleGUI.IsPause = SimpleGUI.isGameOver = false;
 		Time.timeScale = 1;
 		isQuit = false;
-		playmusiconce = true;
 		if(PlayerPrefs.GetString("SoundOn") == "")
 		{
 			PlayerPrefs.SetString("SoundOn", "True");

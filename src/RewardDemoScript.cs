@@ -46,7 +46,6 @@ public class RewardDemoScript : MonoBehaviour
 		// loads that follow.
 		PlayerPrefs.SetString ("GiveReward","true");
 		PlayerPrefs.Save ();
-		menu.SetActive (true);
 	}
 
 	void OnAdFailedToLoad()
