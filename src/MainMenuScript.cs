@@ -131,8 +131,8 @@ public class MainMenuScript : MonoBehaviour {
 		
 		MenuPanel.SetActive(true);
 		
-		// -1 keeps the screen from dimming or sleeping while the menu is open.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen from dimming or sleeping while the menu is open.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// Clears game-scene flags that persist as statics, so a return from a race does not show
 		// stale pause, crash or finish state.
 		SimpleGUI.isLevelclear = SimpleGUI.IsPause = SimpleGUI.isGameOver = false;

@@ -110,7 +110,7 @@ public class SimpleGUI : MonoBehaviour {
 		playOnce = true;
 		Timer = 0;
 		once = true;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		timer = 5;
 			IsPause = false;
 			isGameOver = false;
