@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 
 /// <summary>
@@ -445,7 +446,7 @@ public class SimpleGUI : MonoBehaviour {
 			myAudio.PlayOneShot(btnclickSound);
 		}
 		// Reloads the current scene by build index.
-		UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+		SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 	}
 	
 	public void MenuFunc()
@@ -455,7 +456,7 @@ public class SimpleGUI : MonoBehaviour {
 			AudioListener.volume = 1;
 			myAudio.PlayOneShot(btnclickSound);
 		}
-		UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
+		SceneManager.LoadScene("MainMenu");
 	AdsManager.Instance.hideLargeNativeAd();
 	}
 	
@@ -479,12 +480,12 @@ public class SimpleGUI : MonoBehaviour {
 	void AutoReload()
 	{
 		Time.timeScale = 1;
-		UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+		SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 	}
 	
 	void loadNextLevel()
 	{
-		UnityEngine.SceneManagement.SceneManager.LoadScene("AdScene");
+		SceneManager.LoadScene("AdScene");
 	}
 
 	public static bool playMusic;
