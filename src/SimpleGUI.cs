@@ -217,6 +217,28 @@ public class SimpleGUI : MonoBehaviour {
 		panel_1.SetActive(false);
 		panel_2.SetActive(false);
 	}
+
+	// Hides the speed panel that Start showed for this level; levels 7 to 9 use those of 1 to 3.
+	void speedPanel_Off(){
+		if(levelNumbr == 1 || levelNumbr == 7)
+		{
+			speed_level1.SetActive(false);
+		}
+		else if(levelNumbr == 2 || levelNumbr == 8)
+		{
+			speed_level2.SetActive(false);
+		}
+		else if(levelNumbr == 3 || levelNumbr == 9)
+		{
+			speed_level3.SetActive(false);
+		}
+		else if(levelNumbr == 4)
+			speed_level4.SetActive(false);
+		else if(levelNumbr == 5)
+			speed_level5.SetActive(false);
+		else if(levelNumbr == 6)
+			speed_level6.SetActive(false);
+	}
 	void Update()
 	{
 		playerSpeed = turn.speed;
@@ -290,24 +312,7 @@ public class SimpleGUI : MonoBehaviour {
 			
 			IdleStatePanel.SetActive(false);
 			gmOvrpanel.SetActive(true);
-			if(levelNumbr == 1 || levelNumbr == 7)
-			{
-				speed_level1.SetActive(false);			
-			}
-			else if(levelNumbr == 2 || levelNumbr == 8)
-			{
-				speed_level2.SetActive(false);
-			}
-			else if(levelNumbr == 3 || levelNumbr == 9)
-			{
-				speed_level3.SetActive(false);	
-			}
-			else if(levelNumbr == 4)
-				speed_level4.SetActive(false);
-			else if(levelNumbr == 5)
-				speed_level5.SetActive(false);
-			else if(levelNumbr == 6)
-				speed_level6.SetActive(false);
+			speedPanel_Off();
 			
 			timerObj.SetActive(true);
 			timerObj2.SetActive(true);
@@ -331,24 +336,7 @@ public class SimpleGUI : MonoBehaviour {
 			IsPause = false;
 			AudioListener.volume = 0;
 			IdleStatePanel.SetActive(false);
-			if(levelNumbr == 1 || levelNumbr == 7)
-			{
-				speed_level1.SetActive(false);			
-			}
-			else if(levelNumbr == 2 || levelNumbr == 8)
-			{
-				speed_level2.SetActive(false);
-			}
-			else if(levelNumbr == 3 || levelNumbr == 9)
-			{
-				speed_level3.SetActive(false);
-			}
-			else if(levelNumbr == 4)
-				speed_level4.SetActive(false);
-			else if(levelNumbr == 5)
-				speed_level5.SetActive(false);
-			else if(levelNumbr == 6)
-				speed_level6.SetActive(false);
+			speedPanel_Off();
 			
 			// Finishing in demo mode switches the saved mode to tilt and level 1 instead of moving
 			// on.
